@@ -12,11 +12,7 @@ namespace TextExtractorServiceHost
     {
         #region Data Members
 
-        /// <summary>
-        /// This name is shared with the installer class, so log entries from both carry the same
-        /// label.
-        /// </summary>
-        private const String CLASS_NAME = "ProjectInstaller";
+        private const String CLASS_NAME = "TextExtractService";
         ServiceHost host;
         String URI;
         private ExceptionLogger m_objLogFile = null;
