@@ -100,7 +100,7 @@ namespace TextExtractorServiceHost
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ServiceName = "NorsaVan";
+            this.ServiceName = "PrinoVexTextExtractorServiceEmail";
         }
 
         #endregion

@@ -44,3 +44,17 @@ public class ServiceTests
         }
     }
 }
+
+public class InstallerTests
+{
+    [Fact]
+    public void InstallerRegistersTheNameTheServiceRunsUnder()
+    {
+        ProjectInstaller objInstaller = new ProjectInstaller();
+        ServiceProcessInstaller objAccount = Assert.IsType<ServiceProcessInstaller>(objInstaller.Installers[0]);
+        ServiceInstaller objService = Assert.IsType<ServiceInstaller>(objInstaller.Installers[1]);
+        Assert.Equal(ServiceAccount.LocalSystem, objAccount.Account);
+        Assert.Equal(ServiceStartMode.Automatic, objService.StartType);
+        Assert.Equal(new TextExtractService().ServiceName, objService.ServiceName);
+    }
+}
