@@ -74,8 +74,10 @@ namespace TextExtractorServiceHost
             }
             catch (Exception exc)
             {
-                // A failed open is only logged; the service still reports itself as running.
+                // A failed open is logged and stops the service, so it does not report itself
+                // as running while serving nothing.
                 this.m_objLogFile.LogError(TextExtractService.CLASS_NAME, "StartIndexing", exc);
+                this.Stop();
             }
         }
         #endregion

@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Net;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceProcess;
@@ -32,6 +33,23 @@ public class ServiceTests
         }
         Call(objService, "OnStop");
         Assert.Equal("some text", strText);
+    }
+
+    [Fact]
+    public void FailedOpenStopsTheService()
+    {
+        HttpListener objListener = new HttpListener();
+        objListener.Prefixes.Add(ConfigurationManager.AppSettings["uri"] + "/");
+        objListener.Start();
+        TextExtractService objService = new TextExtractService();
+        Call(objService, "OnStart", (Object)new String[0]);
+        FieldInfo objHost = typeof(TextExtractService).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int i = 0; (objHost.GetValue(objService) as ServiceHost)?.State != CommunicationState.Closed && i < 50; i++)
+        {
+            Thread.Sleep(200);
+        }
+        objListener.Close();
+        Assert.Equal(CommunicationState.Closed, ((ServiceHost)objHost.GetValue(objService)).State);
     }
 
     [Fact]
