@@ -11,7 +11,7 @@ namespace Logger
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ExceptionLogger(String strClassName)
         {
-            this.m_objLogFile = ((log4net.ILog)log4net.LogManager.GetLogger(strClassName));
+            this.m_objLogFile = log4net.LogManager.GetLogger(strClassName);
         }
         #endregion
         #region Member Functions

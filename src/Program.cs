@@ -18,7 +18,7 @@ namespace TextExtractorServiceHost
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void Main(string[] args)
         {
-            log4net.ILog objLogFile = ((log4net.ILog)log4net.LogManager.GetLogger(Program.CLASS_NAME));
+            log4net.ILog objLogFile = log4net.LogManager.GetLogger(Program.CLASS_NAME);
             try
             {
                 ServiceBase[] ServicesToRun = { new TextExtractService() };

@@ -17,7 +17,7 @@ namespace TextExtractorServiceHost
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ProjectInstaller()
         {
-            this.m_objLogFile = ((log4net.ILog)log4net.LogManager.GetLogger(CLASS_NAME));
+            this.m_objLogFile = log4net.LogManager.GetLogger(CLASS_NAME);
             try
             {
                 ServiceProcessInstaller Account = new ServiceProcessInstaller();
