@@ -20,20 +20,20 @@ namespace TextExtractorServiceHost
             this.m_objLogFile = log4net.LogManager.GetLogger(CLASS_NAME);
             try
             {
-                ServiceProcessInstaller Account = new ServiceProcessInstaller();
-                ServiceInstaller serviceAdmin = new ServiceInstaller();
+                ServiceProcessInstaller processInstaller = new ServiceProcessInstaller();
+                ServiceInstaller serviceInstaller = new ServiceInstaller();
                 // With LocalSystem the installer ignores the user name and password, so they stay
                 // null and no credentials are prompted for.
-                Account.Account = ServiceAccount.LocalSystem;
-                Account.Username = null;
-                Account.Password = null;
-                serviceAdmin.DisplayName = "PrinoVexTextExtractorEmail";
-                serviceAdmin.StartType = System.ServiceProcess.ServiceStartMode.Automatic;
+                processInstaller.Account = ServiceAccount.LocalSystem;
+                processInstaller.Username = null;
+                processInstaller.Password = null;
+                serviceInstaller.DisplayName = "PrinoVexTextExtractorEmail";
+                serviceInstaller.StartType = System.ServiceProcess.ServiceStartMode.Automatic;
                 // This name must match ServiceName in TextExtractService, or the service control
                 // manager cannot start the service this process registers.
-                serviceAdmin.ServiceName = "PrinoVexTextExtractorServiceEmail";
-                Installers.Add(Account);
-                Installers.Add(serviceAdmin);
+                serviceInstaller.ServiceName = "PrinoVexTextExtractorServiceEmail";
+                Installers.Add(processInstaller);
+                Installers.Add(serviceInstaller);
             }
             catch (Exception exc)
             {

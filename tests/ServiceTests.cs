@@ -69,9 +69,9 @@ public class InstallerTests
     public void InstallerRegistersTheNameTheServiceRunsUnder()
     {
         ProjectInstaller objInstaller = new ProjectInstaller();
-        ServiceProcessInstaller objAccount = Assert.IsType<ServiceProcessInstaller>(objInstaller.Installers[0]);
+        ServiceProcessInstaller objProcessInstaller = Assert.IsType<ServiceProcessInstaller>(objInstaller.Installers[0]);
         ServiceInstaller objService = Assert.IsType<ServiceInstaller>(objInstaller.Installers[1]);
-        Assert.Equal(ServiceAccount.LocalSystem, objAccount.Account);
+        Assert.Equal(ServiceAccount.LocalSystem, objProcessInstaller.Account);
         Assert.Equal(ServiceStartMode.Automatic, objService.StartType);
         Assert.Equal(new TextExtractService().ServiceName, objService.ServiceName);
     }
