@@ -37,7 +37,7 @@ namespace TextExtractorServiceHost
         {
             // Opening the host runs on a separate thread so OnStart returns quickly and the
             // service control manager does not time out while WCF starts.
-            Thread ServiceStart = new Thread(new ThreadStart(StartIndexing));
+            Thread ServiceStart = new Thread(new ThreadStart(StartHost));
             ServiceStart.Start();
         }
 
@@ -63,7 +63,7 @@ namespace TextExtractorServiceHost
         #endregion
         #region Member Function Used To Invoke Text Extractor Service
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void StartIndexing()
+        void StartHost()
         {
             try
             {
@@ -76,7 +76,7 @@ namespace TextExtractorServiceHost
             {
                 // A failed open is logged and stops the service, so it does not report itself
                 // as running while serving nothing.
-                this.m_objLogFile.LogError(TextExtractService.CLASS_NAME, "StartIndexing", exc);
+                this.m_objLogFile.LogError(TextExtractService.CLASS_NAME, "StartHost", exc);
                 this.Stop();
             }
         }
