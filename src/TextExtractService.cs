@@ -37,8 +37,7 @@ namespace TextExtractorServiceHost
         {
             // Opening the host runs on a separate thread so OnStart returns quickly and the
             // service control manager does not time out while WCF starts.
-            Thread ServiceStart = new Thread(new ThreadStart(StartHost));
-            ServiceStart.Start();
+            new Thread(new ThreadStart(StartHost)).Start();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
